@@ -8,7 +8,6 @@ using System.Text;
 using System.Web;
 using System.Web.Mvc;
 using VelmeDor.SPiDER.Compression;
-using VelmeDor.SPiDER.Web.Extensions;
 using VelmeDor.SPiDER.Web.Models;
 
 namespace VelmeDor.SPiDER.Web.Controllers

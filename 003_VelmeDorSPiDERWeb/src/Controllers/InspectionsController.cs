@@ -10,7 +10,6 @@ using System.Web;
 using System.Web.Mvc;
 using VelmeDor.SPiDER.Compression;
 using VelmeDor.SPiDER.Data;
-using VelmeDor.SPiDER.Web.Extensions;
 using VelmeDor.SPiDER.Web.Models;
 using Kendo.Mvc;
 using Kendo.Mvc.Extensions;

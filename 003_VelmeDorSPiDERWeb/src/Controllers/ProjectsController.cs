@@ -7,7 +7,6 @@ using System.Web.Mvc;
 using Kendo.Mvc.Extensions;
 using Kendo.Mvc.UI;
 using VelmeDor.SPiDER.Data;
-using VelmeDor.SPiDER.Web.Filters;
 using VelmeDor.SPiDER.Web.Models;
 
 namespace VelmeDor.SPiDER.Web.Controllers

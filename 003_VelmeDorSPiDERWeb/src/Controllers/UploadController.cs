@@ -7,7 +7,6 @@ using System.Web;
 using System.Web.Hosting;
 using System.Web.Mvc;
 using VelmeDor.SPiDER.Data;
-using VelmeDor.SPiDER.Web.Filters;
 using VelmeDor.SPiDER.Web.Models;
 using VelmeDor.SPiDER.Compression;
 

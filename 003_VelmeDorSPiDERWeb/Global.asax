@@ -1,0 +1,1 @@
+<%@ Application Inherits="VelmeDor.SPiDER.Web.Global" Language="C#" %>
