@@ -236,7 +236,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
                             }
                             else
                             {
-                                referencedCustomField.SortOrder = index++;
+                                referencedCustomField.SortOrder = ++index;
                                 referencedCustomField.DefaultValue = item.DefaultValue;
                                 referencedCustomField.RowVersion++;
                                 referencedCustomField.ModifiedBy = default(Guid);

@@ -71,7 +71,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
                 dataContext.SubmitChanges();
 
                 var tempFile = new FileInfo(uploadFile.LocalPath + ".part");
-                if (tempFile.Length == uploadFile.FileSize && metadata.ChunkIndex == metadata.TotalChunks)
+                if (tempFile.Length == uploadFile.FileSize && metadata.ChunkIndex == metadata.TotalChunks - 1)
                 {
                     uploadFile.Status = "UPLOADED";
 
@@ -80,7 +80,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
                     System.IO.File.Move(uploadFile.LocalPath + ".part", uploadFile.LocalPath);
                 }
 
-                return Json(new { success = (metadata.ChunkIndex == metadata.TotalChunks), fileUid = metadata.FileId });
+                return Json(new { success = (metadata.ChunkIndex == metadata.TotalChunks - 1), fileUid = metadata.FileId });
             }
         }
 
