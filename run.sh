@@ -52,9 +52,11 @@ CONF
 }
 
 stop() {
-    [ -f "$STATE/nginx.pid" ] && kill "$(cat "$STATE/nginx.pid")" 2>/dev/null || true
-    for name in fastcgi sqlserver; do
-        [ -f "$STATE/$name.pid" ] && pkill -P "$(cat "$STATE/$name.pid")" 2>/dev/null; kill "$(cat "$STATE/$name.pid")" 2>/dev/null || true
+    for name in nginx fastcgi sqlserver; do
+        if [ -f "$STATE/$name.pid" ]; then
+            pkill -P "$(cat "$STATE/$name.pid")" 2>/dev/null || true
+            kill "$(cat "$STATE/$name.pid")" 2>/dev/null || true
+        fi
     done
     rm -f "$STATE"/*.pid
 }
