@@ -111,6 +111,14 @@ sealed class Session
 {
     const int PacketSize = 4096;
     static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+    // TYPE_INFO of the types answered with a length byte; every other type is answered as PLP
+    // (nvarchar(max) or varbinary(max)).
+    static readonly Dictionary<Type, byte[]> FixedTypes = new Dictionary<Type, byte[]>
+    {
+        [typeof(int)] = new byte[] { 0x26, 4 }, [typeof(long)] = new byte[] { 0x26, 8 }, [typeof(short)] = new byte[] { 0x26, 2 },
+        [typeof(bool)] = new byte[] { 0x68, 1 }, [typeof(float)] = new byte[] { 0x6D, 4 }, [typeof(double)] = new byte[] { 0x6D, 8 },
+        [typeof(decimal)] = new byte[] { 0x6D, 8 }, [typeof(Guid)] = new byte[] { 0x24, 16 }, [typeof(DateTime)] = new byte[] { 0x2A, 7 },
+    };
     static long NextTransaction;
 
     readonly TcpClient _Client;
@@ -469,14 +477,8 @@ sealed class Session
         {
             var type = types[i] = reader.GetFieldType(i);
             _Out.Write(new byte[] { 0, 0, 0, 0, 0x01, 0x00 });
-            if (type == typeof(int)) _Out.Write(new byte[] { 0x26, 4 });
-            else if (type == typeof(long)) _Out.Write(new byte[] { 0x26, 8 });
-            else if (type == typeof(short)) _Out.Write(new byte[] { 0x26, 2 });
-            else if (type == typeof(bool)) _Out.Write(new byte[] { 0x68, 1 });
-            else if (type == typeof(float)) _Out.Write(new byte[] { 0x6D, 4 });
-            else if (type == typeof(double) || type == typeof(decimal)) _Out.Write(new byte[] { 0x6D, 8 });
-            else if (type == typeof(Guid)) _Out.Write(new byte[] { 0x24, 16 });
-            else if (type == typeof(DateTime)) _Out.Write(new byte[] { 0x2A, 7 });
+            byte[] info;
+            if (FixedTypes.TryGetValue(type, out info)) _Out.Write(info);
             else if (type == typeof(byte[])) _Out.Write(new byte[] { 0xA5, 0xFF, 0xFF });
             else _Out.Write(new byte[] { 0xE7, 0xFF, 0xFF }.Concat(Collation).ToArray());
             BVarChar(_Out, reader.GetName(i));
@@ -486,8 +488,7 @@ sealed class Session
 
     void WriteValue(Type type, object value)
     {
-        if (type == typeof(byte[]) || (type != typeof(int) && type != typeof(long) && type != typeof(short) && type != typeof(bool)
-            && type != typeof(float) && type != typeof(double) && type != typeof(decimal) && type != typeof(Guid) && type != typeof(DateTime)))
+        if (!FixedTypes.ContainsKey(type))
         {
             // PLP: total length, one chunk, terminator
             if (value == null)
