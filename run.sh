@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Builds, starts, stops and tests the back end, everything on 127.0.0.1:
 #   ./run.sh build   builds the solution
-#   ./run.sh start   starts PostgreSQL, the SQL Server stand-in (stubs/SqlServer, port 14330 as in
+#   ./run.sh start   builds, then starts PostgreSQL, the SQL Server stand-in (stubs/SqlServer, port 14330 as in
 #                    Web.config), fastcgi-mono-server4 and nginx (SITE_PORT, default 8080)
 #   ./run.sh stop    stops what start started
 #   ./run.sh test    build, start, dotnet test, stop
@@ -63,7 +63,7 @@ stop() {
 
 case "${1:-}" in
     build) build ;;
-    start) start ;;
+    start) build; start ;;
     stop) stop ;;
     test)
         build
