@@ -507,7 +507,7 @@ namespace VelmeDor.SPiDER.Data
     }
   }
 
-	[global::System.Data.Linq.Mapping.TableAttribute(Name="")]
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="[dbo].[PROJECT]")]
 	[global::System.Runtime.Serialization.DataContractAttribute()]
 	public class Project : INotifyPropertyChanging, INotifyPropertyChanged
 	{

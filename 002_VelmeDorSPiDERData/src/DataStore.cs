@@ -366,6 +366,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._ProjectId != value))
 				{
+					if (this._Project.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._ProjectId = value;
 					this.SendPropertyChanged("ProjectId");
@@ -385,6 +389,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._DataStoreId != value))
 				{
+					if (this._DataStore.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._DataStoreId = value;
 					this.SendPropertyChanged("DataStoreId");

@@ -93,6 +93,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._ProjectId != value))
 				{
+					if (this._Project.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._ProjectId = value;
 					this.SendPropertyChanged("ProjectId");
@@ -112,6 +116,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._CustomFieldId != value))
 				{
+					if (this._CustomField.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._CustomFieldId = value;
 					this.SendPropertyChanged("CustomFieldId");

@@ -15,7 +15,7 @@ namespace VelmeDor.SPiDER.Data
 	/// PropertyChanging before it writes and PropertyChanged after, which the change tracker relies
 	/// on to snapshot original values.
 	/// </summary>
-	[global::System.Data.Linq.Mapping.TableAttribute(Name="")]
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="[dbo].[INSPECTION]")]
 	[DataContractAttribute()]
 	public class Inspection : INotifyPropertyChanging, INotifyPropertyChanged
 	{
@@ -137,6 +137,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._DataStoreId != value))
 				{
+					if (this._DataStore.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._DataStoreId = value;
 					this.SendPropertyChanged("DataStoreId");

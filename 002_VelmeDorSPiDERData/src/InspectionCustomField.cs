@@ -109,6 +109,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._InspectionId != value))
 				{
+					if (this._Inspection.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._InspectionId = value;
 					this.SendPropertyChanged("InspectionId");

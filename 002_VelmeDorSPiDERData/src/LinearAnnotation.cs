@@ -52,7 +52,7 @@ namespace VelmeDor.SPiDER.Data
 		
 		private System.Nullable<System.Guid> _ModifiedBy;
 		
-		private System.DateTime _ModifiedTime;
+		private System.Nullable<System.DateTime> _ModifiedTime;
 		
 		/// <summary>
 		/// This holds the lazily loaded parent inspection. It is not a DataMember, so only
@@ -90,8 +90,8 @@ namespace VelmeDor.SPiDER.Data
 		}
 		
 		/// <summary>
-		/// Assigning this directly leaves the Inspection reference as it was. Use the Inspection
-		/// setter to keep the key and the reference consistent.
+		/// Assigning this directly is refused once the Inspection reference is loaded or assigned.
+		/// Use the Inspection setter then, to keep the key and the reference consistent.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[INSPECTION_ID]", Storage="_InspectionId", DbType="UniqueIdentifier NOT NULL")]
 		[global::System.Runtime.Serialization.DataMemberAttribute(Order=2)]
@@ -105,6 +105,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._InspectionId != value))
 				{
+					if (this._Inspection.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._InspectionId = value;
 					this.SendPropertyChanged("InspectionId");
@@ -399,7 +403,7 @@ namespace VelmeDor.SPiDER.Data
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[MODIFIED_TIME]", Storage="_ModifiedTime", DbType="DateTime2(7) NULL", UpdateCheck=UpdateCheck.Never)]
 		[global::System.Runtime.Serialization.DataMemberAttribute(Order=17)]
-		public System.DateTime ModifiedTime
+		public System.Nullable<System.DateTime> ModifiedTime
 		{
 			get
 			{

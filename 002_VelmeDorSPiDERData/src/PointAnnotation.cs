@@ -91,8 +91,8 @@ namespace VelmeDor.SPiDER.Data
 		}
 		
 		/// <summary>
-		/// Setting this directly does not update the Inspection reference. Only the Inspection
-		/// setter keeps the two in step.
+		/// Setting this directly is refused once the Inspection reference is loaded or assigned;
+		/// then only the Inspection setter changes the two in step.
 		/// </summary>
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="[INSPECTION_ID]", Storage="_InspectionId", DbType="UniqueIdentifier NOT NULL")]
 		[global::System.Runtime.Serialization.DataMemberAttribute(Order=2)]
@@ -106,6 +106,10 @@ namespace VelmeDor.SPiDER.Data
 			{
 				if ((this._InspectionId != value))
 				{
+					if (this._Inspection.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
 					this.SendPropertyChanging();
 					this._InspectionId = value;
 					this.SendPropertyChanged("InspectionId");

@@ -27,7 +27,7 @@ static class Program
         {
             pg.Open();
             Run(pg, Translator.Setup);
-            if (args.Length > 2 && new NpgsqlCommand("SELECT to_regclass('dbo.\"Project\"')::text", pg).ExecuteScalar() is DBNull)
+            if (args.Length > 2 && new NpgsqlCommand("SELECT to_regclass('dbo.\"PROJECT\"')::text", pg).ExecuteScalar() is DBNull)
             {
                 Run(pg, Translator.Translate(File.ReadAllText(args[2])));
             }

@@ -84,8 +84,8 @@ namespace VelmeDor.SPiDER.Tests
         {
             using (var db = Db())
             {
-                db.ExecuteCommand("DELETE FROM [dbo].[LINEAR_ANNOTATION]; DELETE FROM [dbo].[POINT_ANNOTATION]; DELETE FROM [dbo].[INSPECTION_CUSTOM_FIELD]; DELETE FROM [Inspection]; "
-                    + "DELETE FROM [dbo].[PROJECT_CUSTOM_FIELD]; DELETE FROM [dbo].[PROJECT_DATA_STORE]; DELETE FROM [Project]; DELETE FROM [dbo].[CUSTOM_FIELD]; DELETE FROM [dbo].[DATA_STORE]; "
+                db.ExecuteCommand("DELETE FROM [dbo].[LINEAR_ANNOTATION]; DELETE FROM [dbo].[POINT_ANNOTATION]; DELETE FROM [dbo].[INSPECTION_CUSTOM_FIELD]; DELETE FROM [dbo].[INSPECTION]; "
+                    + "DELETE FROM [dbo].[PROJECT_CUSTOM_FIELD]; DELETE FROM [dbo].[PROJECT_DATA_STORE]; DELETE FROM [dbo].[PROJECT]; DELETE FROM [dbo].[CUSTOM_FIELD]; DELETE FROM [dbo].[DATA_STORE]; "
                     + "DELETE FROM [dbo].[APPLIANCE]; DELETE FROM [dbo].[UPLOAD_FILE]");
             }
         }
