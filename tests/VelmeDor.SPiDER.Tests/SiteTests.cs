@@ -171,7 +171,7 @@ namespace VelmeDor.SPiDER.Tests
                 var chosen = Site.NewProject(db, "Chosen");
                 var fallback = Site.NewProject(db, "Default");
                 fallback.DefaultProject = true;
-                Site.NewInspection(db, chosen, store, "chosen-1");
+                Site.NewInspection(db, chosen, store, "chosen-1").ScannerPublicKeyToken = null;
                 Site.NewInspection(db, fallback, store, "default-1");
                 db.SubmitChanges();
                 cookieProject = chosen.RowId;
@@ -212,6 +212,9 @@ namespace VelmeDor.SPiDER.Tests
                 Assert.Equal("a,c", ids("Metadata.manhole~doesnotcontain~'-2'", "ExternalId-asc"));
                 Assert.Equal("b", ids("Metadata.street~isempty~''", ""));
                 Assert.Equal("a,c", ids("Metadata.street~isnotempty~''~and~ExternalId~neq~'x'", "ExternalId-asc"));
+                Assert.Equal("b", ids("(Metadata.manhole~startswith~'MH'~and~Metadata.manhole~endswith~'2')~and~Metadata.street~isempty~''", ""));
+                Assert.Equal("", ids("Metadata.street~isnull~null", ""));
+                Assert.Equal("", ids("Metadata.colour~isnotnull~null", ""));
             }
         }
 
@@ -321,6 +324,11 @@ namespace VelmeDor.SPiDER.Tests
                 Assert.Equal(new[] { 0m, 3m, 3m }, new[] { read["HLength"], read["VLength"], read["Length"] }.Select(o => (decimal)Convert.ToDecimal(o)));
                 site.Rows("LinearAnnotations/Destroy", "RowId=" + line["RowId"], "Name=Span", "Color=00FF00");
                 Assert.Empty(site.Rows("LinearAnnotations/Read?inspectionId=" + id));
+                using (var db = Site.Db())
+                {
+                    db.ExecuteCommand("INSERT INTO [dbo].[LINEAR_ANNOTATION] VALUES ({0}, {1}, 'Unedited', 0, 0, 0, 0, 0, 1, 1, 0, '', 1, {0}, {2}, NULL, NULL)", Guid.NewGuid(), id, DateTime.UtcNow);
+                }
+                Assert.Null(site.Rows("LinearAnnotations/Read?inspectionId=" + id).Single()["ModifiedTime"]);
             }
         }
 
@@ -349,6 +357,7 @@ namespace VelmeDor.SPiDER.Tests
                 var native = download("native").Single().Split(':');
                 Assert.Equal("Oak/MH-4.zip", native[0]);
                 Assert.Equal(new[] { "Oak/MH-4_1.mp4:2000", "Oak/MH-4_2.mp4:2000", "Oak/MH-4_360.mp4:2400" }, download("video"));
+                Assert.Equal(HttpStatusCode.NotFound, site.Get("Download/" + Guid.NewGuid()).StatusCode);
             }
         }
 

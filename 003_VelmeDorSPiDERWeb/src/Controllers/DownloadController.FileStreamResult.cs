@@ -77,7 +77,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
                     return _BaseStream.Seek((_Offset + Math.Max(0, offset)), SeekOrigin.Begin);
 
                 case SeekOrigin.End:
-                    return _BaseStream.Seek((_Offset + Math.Min(0, offset)), SeekOrigin.End);
+                    return Seek(Length + Math.Min(0, offset), SeekOrigin.Begin);
 
                 default:
                     return _BaseStream.Seek(offset, origin);

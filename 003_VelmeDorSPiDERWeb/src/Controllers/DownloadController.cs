@@ -110,8 +110,12 @@ namespace VelmeDor.SPiDER.Web.Controllers
         [Route("Download/{id:guid}")]
         public ActionResult Download(Guid id)
         {
-            var downloadInfo = (DownloadInfo)Session[id.ToString()];
-            return new ZipArchiveResult(downloadInfo);
+            var downloadInfo = Session[id.ToString()] as DownloadInfo?;
+            if (downloadInfo == null)
+            {
+                return HttpNotFound();
+            }
+            return new ZipArchiveResult(downloadInfo.Value);
         }
 
         [HttpPost]

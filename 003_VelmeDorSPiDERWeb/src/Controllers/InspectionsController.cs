@@ -86,7 +86,18 @@ namespace VelmeDor.SPiDER.Web.Controllers
 
             var queryable = DataContext.Inspections.Where(o => o.ProjectId == projectId);
 
-            foreach (var filterDescriptor in request.Filters.ToList().Cast<FilterDescriptor>())
+            // Conditions joined by "and" (several columns, or two on one column) arrive as a composite: take its parts
+            CompositeFilterDescriptor compositeFilterDescriptor;
+            while ((compositeFilterDescriptor = request.Filters.OfType<CompositeFilterDescriptor>().FirstOrDefault(o => o.LogicalOperator == FilterCompositionLogicalOperator.And)) != null)
+            {
+                request.Filters.Remove(compositeFilterDescriptor);
+                foreach (var filterDescriptor in compositeFilterDescriptor.FilterDescriptors)
+                {
+                    request.Filters.Add(filterDescriptor);
+                }
+            }
+
+            foreach (var filterDescriptor in request.Filters.OfType<FilterDescriptor>().ToList())
             {
                 if (filterDescriptor.Member.StartsWith("Metadata."))
                 {
@@ -124,6 +135,14 @@ namespace VelmeDor.SPiDER.Web.Controllers
                         //IsNotEmpty
                         case FilterOperator.IsNotEmpty:
                             queryable = queryable.Where(o => o.InspectionCustomFields.Any(m => m.ProjectId == projectId && m.Name == member && m.Value != ""));
+                            break;
+                        //IsNull
+                        case FilterOperator.IsNull:
+                            queryable = queryable.Where(o => !o.InspectionCustomFields.Any(m => m.ProjectId == projectId && m.Name == member));
+                            break;
+                        //IsNotNull
+                        case FilterOperator.IsNotNull:
+                            queryable = queryable.Where(o => o.InspectionCustomFields.Any(m => m.ProjectId == projectId && m.Name == member));
                             break;
                         default:
                             throw new Exception();
@@ -228,8 +247,8 @@ namespace VelmeDor.SPiDER.Web.Controllers
                 ExternalId = inspection.ExternalId,
                 RecordingStartTime = inspection.RecordingStartTime,
                 RecordingFinishTime = inspection.RecordingFinishTime,
-                ScannerPublicKeyToken = Convert.ToBase64String(inspection.ScannerPublicKeyToken.ToArray()),
-                AppliancePublicKeyToken = Convert.ToBase64String(inspection.AppliancePublicKeyToken.ToArray()),
+                ScannerPublicKeyToken = Convert.ToBase64String(inspection.ScannerPublicKeyToken?.ToArray() ?? new Byte[0]),
+                AppliancePublicKeyToken = Convert.ToBase64String(inspection.AppliancePublicKeyToken?.ToArray() ?? new Byte[0]),
                 Status = inspection.Status,
                 RowVersion = inspection.RowVersion,
                 CreatedBy = inspection.CreatedBy,

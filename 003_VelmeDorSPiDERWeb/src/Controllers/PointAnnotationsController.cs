@@ -50,6 +50,10 @@ namespace VelmeDor.SPiDER.Web.Controllers
 
         public ActionResult Update([DataSourceRequest]DataSourceRequest request, PointAnnotationViewModel model)
         {
+            if (!DataContext.PointAnnotations.Any(o => o.RowId == model.RowId))
+            {
+                return HttpNotFound();
+            }
             if (ModelState.IsValid)
             {
                 var coverage = UpdateFromViewModel(model);
