@@ -12,7 +12,7 @@ SITE_PORT=${SITE_PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9100}
 SQL_PORT=14330
 STATE=${STATE:-/tmp/spider-run}
-WEB=$ROOT/003_VelmeDorSPiDERWeb
+WEB=$ROOT/VelmeDor.SPiDER.Web
 PG_CONNECTION="Host=127.0.0.1;Username=spider;Password=spider;Database=spider;Search Path=dbo"
 
 build() {
@@ -32,7 +32,7 @@ start() {
     if ! su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname = 'spider'\"" | grep -q 1; then
         su postgres -c "psql -c \"CREATE ROLE spider LOGIN PASSWORD 'spider'\" -c 'CREATE DATABASE spider OWNER spider'" >/dev/null
     fi
-    nohup dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll $SQL_PORT "$PG_CONNECTION" 002_VelmeDorSPiDERData/Schema.sql \
+    nohup dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll $SQL_PORT "$PG_CONNECTION" VelmeDor.SPiDER.Data/Schema.sql \
         > "$STATE/sqlserver.log" 2>&1 & echo $! > "$STATE/sqlserver.pid"
     wait_for "SQL Server stand-in" "grep -q listening '$STATE/sqlserver.log'"
     nohup fastcgi-mono-server4 /applications=/:"$WEB" /socket=tcp:127.0.0.1:$FCGI_PORT \
