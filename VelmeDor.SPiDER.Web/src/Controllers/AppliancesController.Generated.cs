@@ -34,13 +34,13 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var appliance = UpdateFromViewModel(model);
 
-                dv.Status = "PENDING";
+                appliance.Status = "PENDING";
 
                 DataContext.SubmitChanges();
 
-                model = ConvertToViewModel(dv);
+                model = ConvertToViewModel(appliance);
             }
 
             return Json(new[] { model }.ToDataSourceResult(request, ModelState));
@@ -49,11 +49,11 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var appliance = UpdateFromViewModel(model);
 
                 DataContext.SubmitChanges();
 
-                model = ConvertToViewModel(dv);
+                model = ConvertToViewModel(appliance);
             }
 
             return Json(new[] { model }.ToDataSourceResult(request, ModelState));
@@ -62,9 +62,9 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var appliance = UpdateFromViewModel(model);
 
-                DataContext.Appliances.DeleteOnSubmit(dv);
+                DataContext.Appliances.DeleteOnSubmit(appliance);
                 DataContext.SubmitChanges();
             }
 
@@ -93,25 +93,25 @@ namespace VelmeDor.SPiDER.Web.Controllers
         }
         private Appliance UpdateFromViewModel(ApplianceViewModel model)
         {
-            var dv = DataContext.Appliances.Where(o => o.RowId == model.RowId).SingleOrDefault();
-            if (dv == null)
+            var appliance = DataContext.Appliances.Where(o => o.RowId == model.RowId).SingleOrDefault();
+            if (appliance == null)
             {
-                dv = new Appliance();
-                dv.RowId = (model.RowId == Guid.Empty) ? Guid.NewGuid() : model.RowId;
-                dv.CreatedBy = Guid.Empty;
-                dv.CreatedTime = DateTime.UtcNow;
-                DataContext.Appliances.InsertOnSubmit(dv);
+                appliance = new Appliance();
+                appliance.RowId = (model.RowId == Guid.Empty) ? Guid.NewGuid() : model.RowId;
+                appliance.CreatedBy = Guid.Empty;
+                appliance.CreatedTime = DateTime.UtcNow;
+                DataContext.Appliances.InsertOnSubmit(appliance);
             }
             else
             {
-                dv.ModifiedBy = Guid.Empty;
-                dv.ModifiedTime = DateTime.UtcNow;
+                appliance.ModifiedBy = Guid.Empty;
+                appliance.ModifiedTime = DateTime.UtcNow;
             }
-            dv.Name = model.Name;
-            dv.Address = model.Address;
-            dv.UpdateInterval = model.UpdateInterval;
-            dv.RowVersion++;
-            return dv;
+            appliance.Name = model.Name;
+            appliance.Address = model.Address;
+            appliance.UpdateInterval = model.UpdateInterval;
+            appliance.RowVersion++;
+            return appliance;
         }
         #endregion Actions
     }

@@ -34,11 +34,11 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var customField = UpdateFromViewModel(model);
 
                 DataContext.SubmitChanges();
 
-                model = ConvertToViewModel(dv);
+                model = ConvertToViewModel(customField);
             }
 
             return Json(new[] { model }.ToDataSourceResult(request, ModelState));
@@ -47,7 +47,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                UpdateFromViewModel(model);
 
                 DataContext.SubmitChanges();
 
@@ -60,9 +60,9 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var customField = UpdateFromViewModel(model);
 
-                DataContext.CustomFields.DeleteOnSubmit(dv);
+                DataContext.CustomFields.DeleteOnSubmit(customField);
                 DataContext.SubmitChanges();
             }
 
@@ -90,29 +90,29 @@ namespace VelmeDor.SPiDER.Web.Controllers
         }
         private CustomField UpdateFromViewModel(CustomFieldViewModel model)
         {
-            var dv = DataContext.CustomFields.Where(o => o.RowId == model.RowId).SingleOrDefault();
-            if (dv == null)
+            var customField = DataContext.CustomFields.Where(o => o.RowId == model.RowId).SingleOrDefault();
+            if (customField == null)
             {
-                dv = new CustomField();
-                dv.RowId = (model.RowId == Guid.Empty) ? Guid.NewGuid() : model.RowId;
-                dv.CreatedBy = Guid.Empty;
-                dv.CreatedTime = DateTime.UtcNow;
-                DataContext.CustomFields.InsertOnSubmit(dv);
+                customField = new CustomField();
+                customField.RowId = (model.RowId == Guid.Empty) ? Guid.NewGuid() : model.RowId;
+                customField.CreatedBy = Guid.Empty;
+                customField.CreatedTime = DateTime.UtcNow;
+                DataContext.CustomFields.InsertOnSubmit(customField);
             }
             else
             {
-                dv.ModifiedBy = Guid.Empty;
-                dv.ModifiedTime = DateTime.UtcNow;
+                customField.ModifiedBy = Guid.Empty;
+                customField.ModifiedTime = DateTime.UtcNow;
             }
-            dv.Name = model.Name;
-            dv.Title = model.Title;
-            dv.DataType = model.DataType;
-            dv.EditorType = model.EditorType;
-            dv.AddToNewProject = model.AddToNewProject;
-            dv.DefaultSortOrder = model.DefaultSortOrder;
-            dv.DefaultValue = model.DefaultValue;
-            dv.RowVersion++;
-            return dv;
+            customField.Name = model.Name;
+            customField.Title = model.Title;
+            customField.DataType = model.DataType;
+            customField.EditorType = model.EditorType;
+            customField.AddToNewProject = model.AddToNewProject;
+            customField.DefaultSortOrder = model.DefaultSortOrder;
+            customField.DefaultValue = model.DefaultValue;
+            customField.RowVersion++;
+            return customField;
         }
         #endregion Actions
     }

@@ -107,8 +107,8 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             DataModelsDataContext dataContext = DataContext;
 
-            DataContext.Transaction.Rollback ();
-            DataContext.Transaction.Dispose ();
+            dataContext.Transaction.Rollback ();
+            dataContext.Transaction.Dispose ();
             dataContext.Transaction = null;
         }
     }

@@ -35,11 +35,11 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var dataStore = UpdateFromViewModel(model);
 
                 DataContext.SubmitChanges();
 
-                model = ConvertToViewModel(dv);
+                model = ConvertToViewModel(dataStore);
             }
 
             return Json(new[] { model }.ToDataSourceResult(request, ModelState));
@@ -48,7 +48,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                UpdateFromViewModel(model);
 
                 DataContext.SubmitChanges();
 
@@ -61,9 +61,9 @@ namespace VelmeDor.SPiDER.Web.Controllers
         {
             if (ModelState.IsValid)
             {
-                var dv = UpdateFromViewModel(model);
+                var dataStore = UpdateFromViewModel(model);
 
-                DataContext.DataStores.DeleteOnSubmit(dv);
+                DataContext.DataStores.DeleteOnSubmit(dataStore);
                 DataContext.SubmitChanges();
             }
 
@@ -88,25 +88,25 @@ namespace VelmeDor.SPiDER.Web.Controllers
         }
         private DataStore UpdateFromViewModel(DataStoreViewModel model)
         {
-            var dv = DataContext.DataStores.Where(o => o.RowId == model.RowId).SingleOrDefault();
-            if (dv == null)
+            var dataStore = DataContext.DataStores.Where(o => o.RowId == model.RowId).SingleOrDefault();
+            if (dataStore == null)
             {
-                dv = new DataStore();
-                dv.RowId = (model.RowId == Guid.Empty) ? Guid.NewGuid() : model.RowId;
-                dv.CreatedBy = Guid.Empty;
-                dv.CreatedTime = DateTime.UtcNow;
-                DataContext.DataStores.InsertOnSubmit(dv);
+                dataStore = new DataStore();
+                dataStore.RowId = (model.RowId == Guid.Empty) ? Guid.NewGuid() : model.RowId;
+                dataStore.CreatedBy = Guid.Empty;
+                dataStore.CreatedTime = DateTime.UtcNow;
+                DataContext.DataStores.InsertOnSubmit(dataStore);
             }
             else
             {
-                dv.ModifiedBy = Guid.Empty;
-                dv.ModifiedTime = DateTime.UtcNow;
+                dataStore.ModifiedBy = Guid.Empty;
+                dataStore.ModifiedTime = DateTime.UtcNow;
             }
-            dv.Name = model.Name;
-            dv.Path = model.Path;
-            dv.AllocatedSize = model.AllocatedSize;
-            dv.RowVersion++;
-            return dv;
+            dataStore.Name = model.Name;
+            dataStore.Path = model.Path;
+            dataStore.AllocatedSize = model.AllocatedSize;
+            dataStore.RowVersion++;
+            return dataStore;
         }
         #endregion Actions
     }

@@ -49,9 +49,9 @@ namespace VelmeDor.SPiDER.Web.Controllers
 
                     while (deliverableFileNameMatch.Success)
                     {
-                        var k = inspection.InspectionCustomFields.Where(o => o.ProjectId == inspection.ProjectId && o.Name == deliverableFileNameMatch.Value.Trim(new[] { '{', '}' })).Select(o => o.Value).SingleOrDefault() ?? "";
+                        var customFieldValue = inspection.InspectionCustomFields.Where(o => o.ProjectId == inspection.ProjectId && o.Name == deliverableFileNameMatch.Value.Trim(new[] { '{', '}' })).Select(o => o.Value).SingleOrDefault() ?? "";
 
-                        deliverableFileName = deliverableFileName.Replace(deliverableFileNameMatch.Value, k);
+                        deliverableFileName = deliverableFileName.Replace(deliverableFileNameMatch.Value, customFieldValue);
 
                         deliverableFileNameMatch = deliverableFileNameMatch.NextMatch();
                     }

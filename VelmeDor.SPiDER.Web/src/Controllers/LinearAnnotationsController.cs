@@ -56,7 +56,7 @@ namespace VelmeDor.SPiDER.Web.Controllers
             }
             if (ModelState.IsValid)
             {
-                var coverage = UpdateFromViewModel(model);
+                UpdateFromViewModel(model);
                 DataContext.SubmitChanges();
 
                 model = DataContext.LinearAnnotations
